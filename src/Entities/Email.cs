@@ -1,0 +1,22 @@
+using Zalbevia.Rave.Collections;
+using System;
+
+namespace Zalbevia.Rave.Entities
+{
+    [Serializable]
+    public class Email : ITyped
+    {
+        private ResourceKey _type;
+        /// <summary>
+        /// Type values come from the "EmailTypes" application resource dictionary.
+        /// </summary>
+        public ResourceKey Type { get { return ResourceKey.Factory(ref _type, "EmailTypes"); } }
+
+        private string _description;
+        public string Description
+        {
+            get { return _description; }
+            set { _description = value; }
+        }
+    }
+}
