@@ -18,15 +18,14 @@ namespace Zalbevia.Rave.Controls
             var window = titleBar.TemplatedParent as Window;
             Debug.Assert(window != null);
             // Only a double click toggles the state, and only when the window is resizable; any
-            // other press, including a double click on a NoResize window, starts a drag instead.
+            // other left press, including a double click on a NoResize window, starts a drag instead.
             if (window.ResizeMode != System.Windows.ResizeMode.NoResize && e.ClickCount == 2)
             {
                 window.WindowState = window.WindowState == WindowState.Maximized ? WindowState.Normal : WindowState.Maximized;
             }
-            else
+            else if (e.ChangedButton == MouseButton.Left)
             {
-                // DragMove is valid only while the left mouse button is down, yet this handler
-                // runs for any MouseDown on the title bar.
+                // DragMove is valid only while the left mouse button is down.
                 window.DragMove();
             }
         }

@@ -20,8 +20,7 @@ namespace Zalbevia.Rave.Controls
         {
             base.OnApplyTemplate();
 
-            // Both lookups use "PART_VSplitter", so the height handlers are attached to the same
-            // splitter as the width handlers.
+            // The right-edge splitter sets the width, the bottom-edge one the height.
             var resizeWidth = GetTemplateChild("PART_VSplitter") as GridSplitter;
             if (resizeWidth != null)
             {
@@ -31,7 +30,7 @@ namespace Zalbevia.Rave.Controls
                 resizeWidth.PreviewMouseDown +=new MouseButtonEventHandler(ResetWidth);
             }
 
-            var resizeHeight = GetTemplateChild("PART_VSplitter") as GridSplitter;
+            var resizeHeight = GetTemplateChild("PART_HSplitter") as GridSplitter;
             if (resizeHeight != null)
             {
                 resizeHeight.DragDelta += new DragDeltaEventHandler(ResizeHeight);
