@@ -159,8 +159,15 @@ namespace Zalbevia.Rave
 
 		private void GoToPageCmdExecuted(object target, ExecutedRoutedEventArgs e)
 		{
+			// A record, as the Picker's links send, opens in its own window.
+			if (e.Parameter is Entity)
+			{
+				ChildWindow window = new ChildWindow(new Uri("/Pages/Lead.xaml", UriKind.Relative), e.Parameter);
+				window.Show();
+				return;
+			}
 			Debug.Assert(!string.IsNullOrEmpty(e.Parameter as string));
-			// The parameter must be an absolute URI; its scheme decides the target: "main" uses
+			// Any other parameter must be an absolute URI; its scheme decides the target: "main" uses
 			// the main frame, "doc" a new window, and anything else is handed to the shell.
 			Uri uri = new Uri(e.Parameter as string, UriKind.Absolute);
 			if (uri.Scheme.Equals("main"))

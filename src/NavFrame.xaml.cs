@@ -21,8 +21,8 @@ namespace Zalbevia.Rave
 		{
 			this.element = element;
 			// The context is captured now, so later changes to the element do not affect this
-			// entry.
-			context = element.DataContext;
+			// entry. A null element, as before the first selection, keeps no context.
+			if (element != null) context = element.DataContext;
 		}
 
 		public override string JournalEntryName
@@ -39,7 +39,7 @@ namespace Zalbevia.Rave
 
 		public override void Replay(NavigationService navigationService, NavigationMode mode)
 		{
-			element.DataContext = context;
+			if (element != null) element.DataContext = context;
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace Zalbevia.Rave.Pages
         {
             // add JournalEntry
             NavigationService.AddBackEntry(
-                new SelectionState(detailFrame.Content as FrameworkElement));
+                new Zalbevia.Rave.SelectionState(detailFrame.Content as FrameworkElement));
             // The selected item is passed as navigation state to the detail page.
             detailFrame.Navigate(new Uri("/Pages/Lead.xaml", UriKind.Relative), this.listView.SelectedItem);
             // The detail pane starts collapsed and is shown after the first selection.
@@ -26,7 +26,7 @@ namespace Zalbevia.Rave.Pages
         CustomContentState IProvideCustomContentState.GetContentState()
         {
             // Captures the detail pane as this page's journal state.
-            return new SelectionState(this.detailGroup);
+            return new Zalbevia.Rave.SelectionState(this.detailGroup);
         }
 
         // Enclosed helper class.
