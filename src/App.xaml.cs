@@ -24,8 +24,8 @@ namespace Zalbevia.Rave
 			using (Stream stream = Application.GetResourceStream(new Uri("/Data/Data.dat", UriKind.Relative)).Stream)
 			{
 				BinaryFormatter formatter = new BinaryFormatter();
-				// Any failure is swallowed, so resources after the failing one stay unset and
-				// CurrentUser may stay null.
+				// A data file that cannot be read stops the start; only a configured user ID that is
+				// not in the user collection is passed over, leaving CurrentUser null.
 				try
 				{
 					Resources["Contacts"] = formatter.Deserialize(stream);
@@ -36,7 +36,7 @@ namespace Zalbevia.Rave
                     // Looks up the configured user ID in the keyed user collection.
                     CurrentUser = (Resources["Users"] as UserCollection)[Rave.Properties.Settings.Default.UserID];
 				}
-				catch
+				catch (System.Collections.Generic.KeyNotFoundException)
 				{
 				}
 				stream.Close();

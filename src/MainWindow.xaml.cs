@@ -102,8 +102,8 @@ namespace Zalbevia.Rave
 		}
 
 		/// <summary>
-		/// True when every other child of the same panel is collapsed, that is, this element is the
-		/// only one visible.
+		/// True when every other child of the same panel and type is collapsed, as Maximize leaves
+		/// them.
 		/// </summary>
 		private bool IsMaximized(CanExecuteRoutedEventArgs e)
 		{
@@ -114,7 +114,7 @@ namespace Zalbevia.Rave
 			Panel panel = element.Parent as Panel;
 			Debug.Assert(panel != null);
 			foreach (UIElement o in panel.Children)
-				if (!o.Equals(element) && o.Visibility != Visibility.Collapsed)
+				if (o.GetType() == element.GetType() && !o.Equals(element) && o.Visibility != Visibility.Collapsed)
 					return false;
 			return true;
 		}

@@ -80,9 +80,10 @@ namespace Zalbevia.Rave.Controls
                 var richTextBox = GetTemplateChild("PART_RichTextBox") as RichTextBox;
 
                 AppendDelimiter(richTextBox.Document);
-                // Wraps the picker's whole content in a span, then moves it to the end of this
-                // editor with a separator before it.
+                // Wraps the picker's whole content in a span, takes it out of the picker's
+                // document, then moves it to the end of this editor with a separator before it.
                 var run = new Span(picker.SelectLinkBox.Document.ContentStart, picker.SelectLinkBox.Document.ContentEnd);
+                run.SiblingInlines.Remove(run);
                 var span = new Span(run, richTextBox.Document.ContentEnd);
             }
         }

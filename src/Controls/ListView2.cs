@@ -72,8 +72,8 @@ namespace Zalbevia.Rave.Controls
 			}
 
             GridViewColumn2 column = headerObj.Column as GridViewColumn2;
-			// Columns without a sort property name ignore clicks.
-			if (string.IsNullOrEmpty(column.SortPropertyName)) {
+			// Plain grid columns and columns without a sort property name ignore clicks.
+			if (column == null || string.IsNullOrEmpty(column.SortPropertyName)) {
 				// Cannot sort by this column.
 				return;
 			}

@@ -58,9 +58,9 @@ namespace Zalbevia.Rave.Controls
 			Panel panel = dependencyObject as Panel;
 			if (panel != null) {
 				PanelAnimator instance = GetInstance(panel);
-				// The handler is added every time the property changes, including a change back to
-				// false, and is never removed.
-				panel.LayoutUpdated += instance.PanelLayoutUpdated;
+				// Removed first so the handler is attached once, and only while the property is true.
+				panel.LayoutUpdated -= instance.PanelLayoutUpdated;
+				if ((bool)e.NewValue) panel.LayoutUpdated += instance.PanelLayoutUpdated;
 			}
 		}
 
@@ -69,7 +69,8 @@ namespace Zalbevia.Rave.Controls
 			Panel panel = dependencyObject as Panel;
 			if (panel != null) {
 				PanelAnimator instance = GetInstance(panel);
-				panel.Loaded += instance.PanelLoaded;
+				panel.Loaded -= instance.PanelLoaded;
+				if ((bool)e.NewValue) panel.Loaded += instance.PanelLoaded;
 			}
 		}
 

@@ -35,12 +35,14 @@ namespace Zalbevia.Rave.Controls
 
         private void SelectButtonClickHandler(object sender, RoutedEventArgs e)
         {
+            // Without a selected record there is nothing to link, so the document is left as it is.
+            if (!(ObjectList.SelectedItem is Entity)) return;
             // Adds "; " before the new link only when the document already has content.
             LinkBox.AppendDelimiter(SelectLinkBox.Document);
 
             var entity = ObjectList.SelectedItem as Entity;
             System.Diagnostics.Debug.Assert(entity != null);
-            // Requires a selection. The link navigates to the chosen record through the GoToPage
+            // The link navigates to the chosen record through the GoToPage
             // command, with the record as parameter.
             var hyperlink = new Hyperlink(new Run(entity.Name));
             hyperlink.Command = NavigationCommands.GoToPage;

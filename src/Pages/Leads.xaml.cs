@@ -31,6 +31,7 @@ namespace Zalbevia.Rave.Pages
 
         // Enclosed helper class.
         // Stores a FrameworkElement for use as custom navigation state.
+        [Serializable]
         class SelectionState : CustomContentState
         {
             public SelectionState(FrameworkElement frameworkElement)
