@@ -50,8 +50,8 @@ namespace Zalbevia.Rave
 			// navigation frame.
 			ListView theEntitiesListView = FindNameEx(navFrame, "listView") as ListView;
 			if (theEntitiesListView != null)
-				foreach (object foo in new ArrayList(theEntitiesListView.SelectedItems))
-					(theEntitiesListView.ItemsSource as IList).Remove(foo);
+				foreach (object item in new ArrayList(theEntitiesListView.SelectedItems))
+					(theEntitiesListView.ItemsSource as IList).Remove(item);
 		}
 
 		private void SaveCmdExecuted(object target, ExecutedRoutedEventArgs e)
@@ -208,8 +208,8 @@ namespace Zalbevia.Rave
 				if (node is Frame) return FindNameEx((node as Frame).Content, name);
 				foreach (object child in LogicalTreeHelper.GetChildren(node))
 				{
-					object foo = FindNameEx(child, name);
-					if (foo != null) return foo;
+					object found = FindNameEx(child, name);
+					if (found != null) return found;
 				}
 			}
 			return null;

@@ -48,13 +48,13 @@ namespace Zalbevia.Rave.Controls
             hyperlink.Command = NavigationCommands.GoToPage;
             hyperlink.CommandParameter = ObjectList.SelectedItem;
 
-            var spinLainer = new ContentControl();
-            spinLainer.Content = hyperlink;
+            var linkContainer = new ContentControl();
+            linkContainer.Content = hyperlink;
             // Nudges the hosted link down 3 units so it sits in line with the surrounding text.
-            spinLainer.Margin = new System.Windows.Thickness(0, 0, 0, -3);
+            linkContainer.Margin = new System.Windows.Thickness(0, 0, 0, -3);
             // The constructor inserts the container at the document end; no further call is
             // needed.
-            var inlineUIContainer = new InlineUIContainer(spinLainer, SelectLinkBox.Document.ContentEnd);
+            var inlineUIContainer = new InlineUIContainer(linkContainer, SelectLinkBox.Document.ContentEnd);
         }
 
         private void ListMouseDoubleClickHandler(object sender, MouseButtonEventArgs e)
