@@ -65,8 +65,6 @@ namespace Zalbevia.Rave.Controls
 
         private void OnAddButtonClick(object sender, RoutedEventArgs e)
         {
-            var button = sender as Button;
-
             var picker = new Picker();
             // Setting the owner keeps the dialog above this window.
             picker.Owner = Window.GetWindow(sender as DependencyObject);
@@ -84,13 +82,12 @@ namespace Zalbevia.Rave.Controls
                 // document, then moves it to the end of this editor with a separator before it.
                 var run = new Span(picker.SelectLinkBox.Document.ContentStart, picker.SelectLinkBox.Document.ContentEnd);
                 run.SiblingInlines.Remove(run);
-                var span = new Span(run, richTextBox.Document.ContentEnd);
+                new Span(run, richTextBox.Document.ContentEnd);
             }
         }
         
         private void OnClearButtonClick(object sender, RoutedEventArgs e)
         {
-            var button = sender as Button;
             var richTextBox = GetTemplateChild("PART_RichTextBox") as RichTextBox;
             // Clearing the document raises TextChanged, which also resets Text.
             richTextBox.Document.Blocks.Clear();

@@ -21,7 +21,7 @@ namespace Zalbevia.Rave.Controls
             SelectLinkBox.Document.Blocks.Clear();
             // Captures the full list that the owner set before showing, so later filtering always
             // starts from the unfiltered set.
-            _itemsSource = ObjectList.ItemsSource;;
+            _itemsSource = ObjectList.ItemsSource;
         }
 
         private void SearchBoxInputHandler(object sender, RoutedEventArgs e)
@@ -54,7 +54,7 @@ namespace Zalbevia.Rave.Controls
             linkContainer.Margin = new System.Windows.Thickness(0, 0, 0, -3);
             // The constructor inserts the container at the document end; no further call is
             // needed.
-            var inlineUIContainer = new InlineUIContainer(linkContainer, SelectLinkBox.Document.ContentEnd);
+            new InlineUIContainer(linkContainer, SelectLinkBox.Document.ContentEnd);
         }
 
         private void ListMouseDoubleClickHandler(object sender, MouseButtonEventArgs e)

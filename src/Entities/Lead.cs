@@ -164,9 +164,7 @@ namespace Zalbevia.Rave.Entities
 			get { return _promotedBy; }
 			set
 			{
-				// Casting to object forces a reference comparison, so any equality operator
-				// defined on User cannot hide a swap to a different but equal-looking instance.
-				if ((object)value != (object)_promotedBy) {
+				if (value != _promotedBy) {
 					_promotedBy = value;
 					NotifyPropertyChanged("PromotedBy");
 				}
@@ -190,7 +188,7 @@ namespace Zalbevia.Rave.Entities
 			get { return _promotedContact; }
 			set
 			{
-				if ((object)value != (object)_promotedContact) {
+				if (value != _promotedContact) {
 					_promotedContact = value;
 					NotifyPropertyChanged("PromotedContact");
 				}
@@ -202,7 +200,7 @@ namespace Zalbevia.Rave.Entities
 			get { return _promotedAccount; }
 			set
 			{
-				if ((object)value != (object)_promotedAccount) {
+				if (value != _promotedAccount) {
 					_promotedAccount = value;
 					NotifyPropertyChanged("PromotedAccount");
 				}
@@ -214,7 +212,7 @@ namespace Zalbevia.Rave.Entities
 			get { return _promotedOpportunity; }
 			set
 			{
-				if ((object)value != (object)_promotedOpportunity) {
+				if (value != _promotedOpportunity) {
 					_promotedOpportunity = value;
 					NotifyPropertyChanged("PromotedOpportunity");
 				}
